@@ -71,8 +71,7 @@ public class GameData : MonoBehaviour
     {
         if (IsConnectedToGoogleServices)
         {
-
-
+            Social.ShowLeaderboardUI();
         }
     }
     private void OnDisable()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -25,7 +26,10 @@ public abstract class GameTest : IDisposable
 
 	protected static string Scene => SceneManager.GetActiveScene().name;
 
-	/// <summary>Starts the example and goes straight to a level with the given plane and controls.</summary>
+	/// <summary>
+	/// Starts the example and goes straight to a level with the given plane and controls, run until
+	/// the plane has started, with no enemy waves.
+	/// </summary>
 	protected static Manager Level(string plane = "PlaneA", int level = 1, string control = "A")
 	{
 		Host.Start();
@@ -33,6 +37,27 @@ public abstract class GameTest : IDisposable
 		GameData.gD.controlType = control;
 		SceneManager.LoadScene("GameLvl" + level + "Scene");
 		Run(Host.Frame);
-		return Get<Manager>("Manager");
+		var manager = Get<Manager>("Manager");
+		manager.spawnMax = 0;
+		Run(2 * Host.Frame);
+		return manager;
 	}
+
+	protected static GameObject Player => GameObject.Find("PlayerBomber");
+
+	protected static GameObject Spawn(string prefab, float x, float y, float angle = 0) =>
+		(GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab), new Vector3(x, y, 0), Quaternion.Euler(0, 0, angle));
+
+	/// <summary>An enemy as the manager spawns it.</summary>
+	protected static GameObject Enemy(string prefab, float x, float y)
+	{
+		var enemy = Spawn(prefab, x, y);
+		enemy.SendMessage("SetPlayerType", GameData.gD.plane);
+		enemy.SendMessage("SetManager", GameObject.Find("Manager"));
+		return enemy;
+	}
+
+	protected static GameObject[] Named(string prefab) => Engine.Active().Where(g => g.name == prefab + "(Clone)").ToArray();
+
+	protected static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;
 }

@@ -19,14 +19,18 @@ public static class Host
 		if (args.Length > 0) UnityEngine.Random.InitState(int.Parse(args[0]));
 		Start();
 		string line;
-		while ((line = Console.ReadLine()) != null) Console.Write(Command(line));
+		while ((line = Console.ReadLine()) != null)
+		{
+			try { Console.Write(Command(line)); }
+			catch (Exception e) { Console.WriteLine(e.Message); }
+		}
 	}
 
 	/// <summary>Sets up layers and prefabs and loads SplashScene.</summary>
 	public static void Start()
 	{
 		foreach (var (a, b) in new[] { (PlayerLayer, PlayerShot), (PlayerShot, PlayerShot), (PlayerLayer, ExitLayer), (EnemyGround, 0), (EnemyGround, EnemyGround),
-			(EnemyGround, EnemyAir), (EnemyAir, EnemyAir), (EnemyGround, EnemyShot), (EnemyAir, EnemyShot), (EnemyShot, EnemyShot) })
+			(EnemyGround, EnemyAir), (EnemyAir, EnemyAir), (EnemyGround, EnemyShot), (EnemyAir, EnemyShot), (EnemyShot, EnemyShot), (PlayerShot, EnemyShot) })
 			Physics2D.IgnoreLayerCollision(a, b);
 		foreach (var layer in new[] { 0, PlayerShot, EnemyGround, EnemyAir, EnemyShot, PowerupLayer, ExitLayer }) Physics2D.IgnoreLayerCollision(PowerupLayer, layer);
 		Prefabs();
@@ -42,7 +46,7 @@ public static class Host
 
 	public static string Command(string line)
 	{
-		var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		var w = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return "";
 		float F(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
 		switch (w[0])
@@ -259,7 +263,7 @@ public static class Host
 		var level = Obj("LevelSpecific");
 		Add<LevelSpecific>(level, l =>
 		{
-			l.spawnPosition = new[] { -220f, -180f, -140f }.Select(x => Obj("SpawnPoint", level, x, 2)).ToArray();
+			l.spawnPosition = new[] { -60f, 0f, 60f }.Select(x => Obj("SpawnPoint", level, x, 2)).ToArray();
 			l.jetSpawn = Obj("JetSpawn", level, -235, 40);
 			l.spawnPlayer = Obj("SpawnPlayer", level, 150, 60);
 		});

@@ -32,6 +32,7 @@ public class EffectTests : GameTest
 		Run(0.1f);
 		Assert.Equal(100f, heli.transform.GetChild(1).localRotation.eulerAngles.y, 1f);
 		Assert.Equal(200f, heli.transform.GetChild(2).localRotation.eulerAngles.z, 1f);
+		Assert.Equal(-0.058f, (Player.transform.GetChild(2).GetChild(0).localRotation * Vector3.up).y, 0.01f);
 		Run(2 * Host.Frame);
 		Assert.Equal(-300f, reversed.transform.GetChild(0).GetComponent<HingeJoint2D>().motor.motorSpeed);
 		Assert.Null(flash.parent);

@@ -61,6 +61,7 @@ public class MenuTests : GameTest
 		Menu();
 		Run(30);
 		Assert.Empty(Debug.errors);
+		Assert.NotEmpty(Named("WeaponBombA"));
 		Assert.InRange(GameObject.FindGameObjectsWithTag("EnemyGround").Length + GameObject.FindGameObjectsWithTag("EnemyAir").Length, 1, 10);
 		Assert.DoesNotContain(Engine.Active(), g => g.name.StartsWith("Score") || g.name.StartsWith("Powerup"));
 	}

@@ -94,9 +94,14 @@ public class WeaponTests : GameTest
 		Run(0.5f);
 		Assert.Equal(25f, jeep.GetComponent<Enemy>().hitPoints);
 		Assert.Single(Named("ExplosionA"));
+		var platform = new GameObject("Platform");
+		platform.AddComponent<CircleCollider2D>();
+		platform.transform.position = new Vector3(0, 20, 0);
+		var passing = Spawn("WeaponCanonA", 0, 20);
 		var shell = Spawn("WeaponRocketA", 0, 0.2f);
 		Run(Host.Frame);
 		Assert.False(shell);
+		Assert.True(passing);
 		Assert.Equal(2, Named("ExplosionA").Length);
 	}
 

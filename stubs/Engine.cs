@@ -217,7 +217,7 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			Time.now += Time.deltaTime;
 			var behaviours = Live().SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList();
-			foreach (var b in behaviours.Where(Runs).ToList())
+			foreach (var b in behaviours)
 			{
 				if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
 			}

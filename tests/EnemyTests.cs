@@ -5,7 +5,7 @@ using Xunit;
 
 public class EnemyTests : GameTest
 {
-	static int Alive(Manager m) => (int)typeof(Manager).GetField("spawnQty", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m);
+	static readonly FieldInfo SpawnQty = typeof(Manager).GetField("spawnQty", BindingFlags.NonPublic | BindingFlags.Instance);
 
 	static GameObject Parked(string prefab, float x, float y)
 	{
@@ -64,13 +64,13 @@ public class EnemyTests : GameTest
 	public void AnEnemyPastItsLimitOrAtTheExitIsRemovedAndTheManagerTold()
 	{
 		var m = Level();
-		typeof(Manager).GetField("spawnQty", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(m, 2);
+		SpawnQty.SetValue(m, 2);
 		var fighter = Enemy("EnemyFighter", 255, 100);
 		var jeep = Enemy("EnemyJeep", 190, 2);
 		Run(1);
 		Assert.False(fighter);
 		Assert.False(jeep);
-		Assert.Equal(0, Alive(m));
+		Assert.Equal(0, SpawnQty.GetValue(m));
 	}
 
 	[Fact]

@@ -78,8 +78,17 @@ public static class Host
 		var live = Engine.Active();
 		var text = $"scene {SceneManager.GetActiveScene().name}, time {Time.time:F2}\n";
 		foreach (var g in live.Where(g => g.GetComponent<Text>() != null)) text += $"  {g.name}: {g.GetComponent<Text>().text}\n";
-		foreach (var g in live.Where(g => g.GetComponent<Text>() == null && g.transform.parent == null)) text += $"  {g.name} {(Vector2)g.transform.position}\n";
+		foreach (var g in live.Where(g => g.GetComponent<Text>() == null && g.transform.parent == null)) text += $"  {g.name} {(Vector2)g.transform.position}{State(g)}\n";
 		return text;
+	}
+
+	/// <summary>What a button or bar shows: its lock, its fill and its fade.</summary>
+	static string State(GameObject g)
+	{
+		var button = g.GetComponent<Button>();
+		var image = g.GetComponent<Image>();
+		return (button != null && !button.enabled ? " locked" : "") + (image != null && image.fillAmount < 1 ? $" fill {image.fillAmount:F2}" : "")
+			+ (image != null && image.color.a < 1 ? $" alpha {image.color.a:F2}" : "");
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, int layer = 0, string tag = "Untagged", bool active = true)
@@ -232,6 +241,8 @@ public static class Host
 	static void Menu()
 	{
 		var m = Add<MenuManager>(Obj("Menu"), m => { m.spawnTime = 3; m.bombTime = 4; });
+		// The title plane: the demo enemies aim and fire at it; it has no collider.
+		Obj("PlayerBomber", y: 5);
 		m.BtnPlay = Obj("BtnPlay");
 		m.BtnFb = Obj("BtnFb");
 		m.Logo = Obj("Logo");

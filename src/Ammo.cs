@@ -42,6 +42,7 @@ public class Ammo : MonoBehaviour {
     float destroyTimer;
 
     bool flakTriggered;
+    bool spent;
 
     // Use this for initialization
     void Start () {
@@ -147,31 +148,24 @@ public class Ammo : MonoBehaviour {
     void OnTriggerEnter2D(Collider2D other) {
         // Platform is skipped so the shot does not hit the aircraft that fired it.
         if (other.name != "Platform") { // Stops collision with parent Aircraft
-            if (bomb) {
-
-                // Bomb Damage
-                Collider2D[] cols = Physics2D.OverlapCircleAll(transform.position, bombRadius, bombMask);
-                for (var i = 0; i < cols.Length; i++) {
-                    float bombDist = Vector2.Distance(transform.position, cols[i].transform.position);
-                    // Damage falls off linearly: at half the radius a target takes half of
-                    // damagePoints.
-                    cols[i].gameObject.SendMessage("Damage", damagePoints * ((bombRadius-bombDist) / bombRadius));
-                }
-
-            }
-            else {
+            // A bomb's area damage is dealt once, inside DestroyAmmo.
+            if (!bomb) {
                 // Landscape takes no Damage message but the ammo is still destroyed below.
                 if (other.name != "Landscape") {
                     other.SendMessage("Damage", damagePoints);
                 }
             }
-            // Bombs apply the area damage here and again inside DestroyAmmo, so hits near a bomb
-            // get it twice.
             DestroyAmmo(true);
         }
     }
 
     public void DestroyAmmo(bool doExplode) {
+
+        // A shot that meets several colliders in one frame is destroyed, and explodes, once.
+        if (spent) {
+            return;
+        }
+        spent = true;
 
         if (rocket || missile || canon) {
             exhaustObjPs.Stop();
@@ -189,7 +183,9 @@ public class Ammo : MonoBehaviour {
                 Collider2D[] cols = Physics2D.OverlapCircleAll(transform.position, bombRadius, bombMask);
                 for (var i = 0; i < cols.Length; i++) {
                     float bombDist = Vector2.Distance(transform.position, cols[i].transform.position);
-                    cols[i].gameObject.SendMessage("Damage", damagePoints * ((bombRadius - bombDist) / bombRadius));
+                    // Damage falls off linearly: at half the radius a target takes half of
+                    // damagePoints, and a circle that only reaches into the radius takes none.
+                    cols[i].gameObject.SendMessage("Damage", System.Math.Max(0, damagePoints * ((bombRadius - bombDist) / bombRadius)));
                 }
             }
         }

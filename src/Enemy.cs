@@ -48,6 +48,7 @@ public class Enemy : MonoBehaviour {
 	GameObject fireTurretObj;
 
     bool demo;
+    bool exploded;
     // Hit and Ammo
     public float hitPoints = 100;
 
@@ -320,6 +321,11 @@ public class Enemy : MonoBehaviour {
     }
 
     void Explode() {
+        // Hits and crashes in the same frame as the killing one do not explode it again.
+        if (exploded) {
+            return;
+        }
+        exploded = true;
         Vector3 expPos = transform.position + new Vector3(0, 0, -0.1f);
         // powerupSpawn is set only by SetPlayerType; a null value also passes this check.
         if (powerupSpawn != string.Empty) {

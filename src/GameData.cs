@@ -65,6 +65,10 @@ public class GameData : MonoBehaviour
         {
             score = m;
         }
+        if (IsConnectedToGoogleServices)
+        {
+            Social.ReportScore(score, "PLAY_GAMES_ID_6", (bool success) => { });
+        }
         Save();
     }
     public void ShowLeaderboard()

@@ -31,6 +31,7 @@ public class Player : MonoBehaviour {
  private float screenScale;
  private string controlType = "A";
  private float dT;
+ private bool exploded;
  
  // Use this for initialization
  void Start () {
@@ -282,6 +283,12 @@ void OnTriggerEnter2D(Collider2D other) {
  /// player.
  /// </summary>
  void Explode() {
+
+  // Hits and crashes in the same frame as the killing one do not explode it again.
+  if ( exploded ) {
+   return;
+  }
+  exploded = true;
 
   Vector3 exPos = transform.position + new Vector3(0f, 0f, -0.1f);
 

@@ -216,17 +216,17 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.now += Time.deltaTime;
-			var behaviours = Live().SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList();
-			foreach (var b in behaviours)
-			{
-				if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
-			}
+			var behaviours = Behaviours();
+			StartNew(behaviours);
 			foreach (var b in behaviours) if (b.started && Runs(b)) Call(b, "Update");
 			foreach (var r in routines.ToArray())
 			{
 				if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
 				else if (r.frame < frame && Time.time + 1e-4f >= r.at) Resume(r);
 			}
+			// Behaviours created during this frame start before the physics step, and so before
+			// their first trigger message.
+			while (Behaviours().Any(b => !b.started && Runs(b))) StartNew(Behaviours());
 			Physics2D.Step();
 			foreach (var d in destroyQueue.Where(d => Time.time >= d.at).ToList())
 			{
@@ -263,6 +263,13 @@ namespace UnityEngine
 		public static GameObject[] Active() => Live().Where(g => g.activeInHierarchy).ToArray();
 
 		internal static IEnumerable<GameObject> Live() => objects.Where(g => g.inScene && g.alive).ToList();
+
+		static List<MonoBehaviour> Behaviours() => Live().SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList();
+
+		static void StartNew(List<MonoBehaviour> behaviours)
+		{
+			foreach (var b in behaviours) if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
+		}
 
 		static bool Runs(MonoBehaviour b) => b && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
 

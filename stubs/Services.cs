@@ -34,7 +34,11 @@ namespace UnityEngine
 			callback(kept.Select((s, i) => (IScore)new Score { userID = s.Key, value = s.Value, rank = i + 1 }).ToArray());
 		}
 
-		public static void ShowLeaderboardUI() => Debug.Log("Leaderboard shown");
+		public static void ShowLeaderboardUI()
+		{
+			Debug.Log("Leaderboard shown");
+			foreach (var board in boards.Keys) LoadScores(board, scores => { foreach (var s in scores) Debug.Log($"{board} {s.rank} {s.userID} {s.value}"); });
+		}
 
 		internal static void Reset()
 		{
@@ -103,6 +107,7 @@ namespace GoogleMobileAds.Api
 
 		public void Show()
 		{
+			if (!loaded) return;
 			UnityEngine.Debug.Log("Ad shown: " + (lastShown = adUnitId));
 			loaded = false;
 		}

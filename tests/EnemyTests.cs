@@ -1,12 +1,9 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class EnemyTests : GameTest
 {
-	static readonly FieldInfo SpawnQty = typeof(Manager).GetField("spawnQty", BindingFlags.NonPublic | BindingFlags.Instance);
-
 	static GameObject Parked(string prefab, float x, float y)
 	{
 		var enemy = Enemy(prefab, x, y);

@@ -13,6 +13,7 @@ public class KillTests : GameTest
 		var jeep = Enemy("EnemyJeep", 0, 2);
 		Run(Host.Frame);
 		jeep.SendMessage("Damage", 50);
+		jeep.SendMessage("Damage", 50);
 		Run(Host.Frame);
 		var popup = GameObject.Find("Score100");
 		Assert.Equal((1, 1, 100, "100"), (Named("ExplosionB").Length, Named("ExplosionA").Length, m.score, Text("ScoreText")));
@@ -21,6 +22,20 @@ public class KillTests : GameTest
 		Run(4.1f);
 		Assert.False(popup);
 		Assert.Equal(100, m.score);
+	}
+
+	[Fact]
+	public void ABombThatKillsOneGroundEnemyCountsTheKillOnce()
+	{
+		var m = Level("PlaneB");
+		SpawnQty.SetValue(m, 1);
+		UnityEngine.Random.InitState(1); // the jeep rolls 24: a PowerupR for PlaneB
+		Enemy("EnemyJeep", 0, 2).GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
+		Run(Host.Frame);
+		Spawn("WeaponBombA", 1, 0.3f);
+		Run(2 * Host.Frame);
+		Assert.Equal((1, 1, 1, 100), (Named("ExplosionB").Length, Engine.Active().Count(g => g.name == "Score100"), Engine.Active().Count(g => g.name.StartsWith("Powerup")), m.score));
+		Assert.Equal(0, SpawnQty.GetValue(m));
 	}
 
 	static string[] Drops(string plane)
@@ -62,6 +77,7 @@ public class KillTests : GameTest
 		m.AddRocket(3);
 		m.CanonBtn();
 		Player.transform.position = new Vector3(0, 0.2f, 0);
+		Player.SendMessage("Damage", 1000);
 		Run(Host.Frame);
 		Assert.False(Player);
 		Assert.Equal((2, 5, 1, 0, "2", 0f), (m.life, m.canon, m.bomb, m.rocket, Text("LifeText"), Get<UnityEngine.UI.Image>("HealthBar").fillAmount));

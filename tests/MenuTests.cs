@@ -62,6 +62,7 @@ public class MenuTests : GameTest
 		Run(30);
 		Assert.Empty(Debug.errors);
 		Assert.NotEmpty(Named("WeaponBombA"));
+		Assert.NotEmpty(Named("WeaponBulletA"));
 		Assert.InRange(GameObject.FindGameObjectsWithTag("EnemyGround").Length + GameObject.FindGameObjectsWithTag("EnemyAir").Length, 1, 10);
 		Assert.DoesNotContain(Engine.Active(), g => g.name.StartsWith("Score") || g.name.StartsWith("Powerup"));
 	}

@@ -45,6 +45,22 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
+	public void SignedInAGameOverPutsTheBestScoreOnTheBoard()
+	{
+		GoogleMobileAds.Api.InterstitialAd.noFill = true;
+		var m = Level();
+		GameData.gD.SetScore(100);
+		Social.LoadScores("PLAY_GAMES_ID_6", scores => Assert.Empty(scores));
+		GameData.gD.GPGSConnect();
+		(m.life, m.score) = (0, 400);
+		Player.SendMessage("Damage", 1000);
+		Run(0.1f);
+		GameData.gD.GPGSGetScore();
+		Social.LoadScores("PLAY_GAMES_ID_6", scores => Assert.Equal(400, scores.Single().value));
+		Assert.Equal(1, GameData.gD.rank);
+	}
+
+	[Fact]
 	public void LeaderboardShowsOnlyWhenConnected()
 	{
 		var data = new GameObject("GameData").AddComponent<GameData>();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -19,6 +20,8 @@ public abstract class GameTest : IDisposable
 	}
 
 	public void Dispose() => Directory.Delete(Application.persistentDataPath, true);
+
+	protected static readonly FieldInfo SpawnQty = typeof(Manager).GetField("spawnQty", BindingFlags.NonPublic | BindingFlags.Instance);
 
 	protected static void Run(float seconds) => Host.Run(seconds);
 

@@ -115,8 +115,7 @@ public class WeaponTests : GameTest
 		Run(Host.Frame);
 		Spawn("WeaponBombA", 0, 4.4f);
 		Run(Host.Frame);
-		// Applied on the hit and again as the bomb is destroyed.
-		float Damage(Enemy e) => 2 * 200 * (10 - Vector2.Distance(new Vector2(0, 4.389f), e.transform.position)) / 10;
+		float Damage(Enemy e) => 200 * (10 - Vector2.Distance(new Vector2(0, 4.389f), e.transform.position)) / 10;
 		Assert.Equal(150 - Damage(near), near.hitPoints, 0.1f);
 		Assert.Equal(150 - Damage(far), far.hitPoints, 0.1f);
 		Assert.Equal(150f, outside.hitPoints);
@@ -135,6 +134,33 @@ public class WeaponTests : GameTest
 		Run(1);
 		Assert.False(flak);
 		Assert.True(Player.GetComponent<Player>().hitPoints < 500);
+	}
+
+	[Fact]
+	public void AFlakBurstThatOnlyReachesThePlanesCircleNeverHealsIt()
+	{
+		Level();
+		var player = Player.GetComponent<Player>();
+		player.speed = 0;
+		player.hitPoints = 275;
+		var flak = Spawn("WeaponFlakA", Player.transform.position.x + 6.8f, 60);
+		flak.SendMessage("SetTarget", Player);
+		Run(1);
+		Assert.False(flak);
+		Assert.Equal(275f, player.hitPoints);
+	}
+
+	[Fact]
+	public void ABurstAtPointBlankKillsAGroundEnemyWithNoError()
+	{
+		var m = Level();
+		Player.GetComponent<Player>().speed = 0;
+		var jeep = Enemy("EnemyJeep", Player.transform.position.x - 3.6f, Player.transform.position.y);
+		jeep.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
+		m.CanonBtn();
+		Run(0.3f);
+		Assert.False(jeep);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]

@@ -226,7 +226,7 @@ namespace UnityEngine
 			}
 			// Behaviours created during this frame start before the physics step, and so before
 			// their first trigger message.
-			while (Behaviours().Any(b => !b.started && Runs(b))) StartNew(Behaviours());
+			while (StartNew(Behaviours())) { }
 			Physics2D.Step();
 			foreach (var d in destroyQueue.Where(d => Time.time >= d.at).ToList())
 			{
@@ -266,9 +266,12 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours() => Live().SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList();
 
-		static void StartNew(List<MonoBehaviour> behaviours)
+		/// <summary>Starts each behaviour of the list that has not started; tells whether any did.</summary>
+		static bool StartNew(List<MonoBehaviour> behaviours)
 		{
-			foreach (var b in behaviours) if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
+			bool any = false;
+			foreach (var b in behaviours) if (!b.started && Runs(b)) { b.started = any = true; Call(b, "Start"); }
+			return any;
 		}
 
 		static bool Runs(MonoBehaviour b) => b && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;

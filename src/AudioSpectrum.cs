@@ -14,7 +14,7 @@ public class AudioSpectrum :MonoBehaviour {
 	[HideInInspector]
 	public float[] rightChannel;
 	
-	public int resolution = 32;
+	public int resolution = 64;
 
 	public static AudioSpectrum Instance{
 		get { 

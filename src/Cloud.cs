@@ -32,12 +32,12 @@ public class Cloud : MonoBehaviour {
 	}
 
 	void Update () {
-        // Reversing without clamping can flip twice if a cloud stays past the limit.
+        // Past a limit the cloud always heads back in, so it cannot flip again while still past it.
         if (transform.position.x < -limit) {
-            speed = -speed;
+            speed = Mathf.Abs(speed);
         }
         if (transform.position.x > limit) {
-            speed = -speed;
+            speed = -Mathf.Abs(speed);
         }
 
         transform.Translate(new Vector3(speed, 0, 0) * Time.deltaTime);

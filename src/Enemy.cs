@@ -265,10 +265,10 @@ public class Enemy : MonoBehaviour {
             else if (angDif > 0 && angDif < 180) {
                 plaAS = turnSpeed;
             }
-            else if (angDif < -180) {
+            else if (angDif <= -180) {
                 plaAS = turnSpeed;
             }
-            else if (angDif > 180) {
+            else if (angDif >= 180) {
                 plaAS = -turnSpeed;
             }
             plaA += plaAS * Time.deltaTime;

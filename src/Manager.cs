@@ -544,8 +544,8 @@ public class Manager : MonoBehaviour {
 			}
 			if (playerObject) {
 				canonFire.Play ();
-				// Integer division makes the spread -2..1 whole degrees, not tenths.
-				Quaternion randomRotation = Quaternion.Euler(0, 0, playerObject.transform.rotation.eulerAngles.z+Random.Range(-20,20)/10);
+				// A spread of -2 to 1.9 degrees, in tenths.
+				Quaternion randomRotation = Quaternion.Euler(0, 0, playerObject.transform.rotation.eulerAngles.z+Random.Range(-20,20)/10f);
 				GameObject instantWeapon = (GameObject)Instantiate( Resources.Load("WeaponCanonA"), playerObject.transform.position, randomRotation );
 				instantWeapon.SendMessage( "SetVelocity", 50 );
 				canon--;

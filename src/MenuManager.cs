@@ -176,7 +176,7 @@ public class MenuManager : MonoBehaviour {
 		while(b){
 			yield return new WaitForSeconds(bombTime);
 			string type = string.Empty;
-			int j = Random.Range(0, 10);
+			int j = Random.Range(0, 11);
 
 			if(j >= 0 && j < 10) type = "WeaponBombA"; 
 			if(j >= 10) type = "WeaponNukeA";

@@ -146,8 +146,8 @@ public class Player : MonoBehaviour {
   } else {
    if ( gr < 0 && gr > -180 ) { plaAS = -turnSpeed; }
    if ( gr > 0 && gr < 180 ) { plaAS = turnSpeed; }
-   if ( gr < -180 ) { plaAS = turnSpeed; }
-   if ( gr > 180 ) { plaAS = -turnSpeed; }
+   if ( gr <= -180 ) { plaAS = turnSpeed; }
+   if ( gr >= 180 ) { plaAS = -turnSpeed; }
   }
   
   plaA = plaA + plaAS * dT;

@@ -30,7 +30,16 @@ namespace UnityEngine
 	{
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
-		public void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples);
+		public void GetSpectrumData(float[] samples, int channel, FFTWindow window)
+		{
+			// The engine takes a power of two from 64 to 8192 samples; other lengths are refused.
+			if (samples.Length < 64 || samples.Length > 8192 || (samples.Length & (samples.Length - 1)) != 0)
+			{
+				Debug.LogError("GetSpectrumData: the length must be a power of two from 64 to 8192");
+				return;
+			}
+			Array.Clear(samples);
+		}
 	}
 
 	public class ParticleSystem : Component

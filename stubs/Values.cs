@@ -187,6 +187,7 @@ namespace UnityEngine
 	{
 		public const float PI = MathF.PI;
 		public const float Rad2Deg = 180 / MathF.PI;
+		public static float Abs(float f) => Math.Abs(f);
 		public static float Sin(float f) => MathF.Sin(f);
 		public static float Cos(float f) => MathF.Cos(f);
 		public static float Atan2(float y, float x) => MathF.Atan2(y, x);

@@ -14,9 +14,9 @@ public class ScriptTests : GameTest
 		Run(Host.Frame);
 		Assert.Same(spectrum, AudioSpectrum.Instance);
 		Assert.Equal(0f, spectrum.leftChannel[0]);
-		spectrum.resolution = 64;
+		spectrum.resolution = 128;
 		Run(Host.Frame);
-		Assert.Equal((64, 64), (spectrum.leftChannel.Length, spectrum.rightChannel.Length));
+		Assert.Equal((128, 128), (spectrum.leftChannel.Length, spectrum.rightChannel.Length));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -133,7 +134,20 @@ public class WeaponTests : GameTest
 		Player.GetComponent<Player>().speed = 0;
 		Run(1);
 		Assert.False(flak);
-		Assert.True(Player.GetComponent<Player>().hitPoints < 500);
+		var player = Player.GetComponent<Player>();
+		Assert.True(player.hitPoints < 500);
+
+		// Drawn within a third of its radius in the frame its timer runs out, it bursts once.
+		flak = Spawn("WeaponFlakA", 100, 60);
+		flak.SendMessage("SetTarget", Player);
+		Run(Host.Frame);
+		var burst = (float)typeof(Ammo).GetField("destroyTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(flak.GetComponent<Ammo>());
+		while (Time.time + Host.Frame <= burst) Run(Host.Frame);
+		var hitPoints = player.hitPoints;
+		Player.transform.position = new Vector3(102.2f, 60, 0);
+		Run(Host.Frame);
+		Assert.False(flak);
+		Assert.Equal(hitPoints - 60 * (6 - 2.2f) / 6, player.hitPoints, 0.5f);
 	}
 
 	[Fact]

@@ -54,7 +54,7 @@ namespace UnityEngine
 			touching.Clear();
 		}
 
-		static List<CircleCollider2D> Colliders(int mask) => Engine.Live().Where(g => g.activeInHierarchy && (mask & (1 << g.layer)) != 0)
+		static List<CircleCollider2D> Colliders(int mask) => Engine.Active().Where(g => (mask & (1 << g.layer)) != 0)
 			.SelectMany(g => g.GetComponents<CircleCollider2D>()).Where(c => c.enabled).ToList();
 
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
@@ -83,7 +83,7 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			float dt = Time.deltaTime;
-			foreach (var body in Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()))
+			foreach (var body in Engine.Active().SelectMany(g => g.GetComponents<Rigidbody2D>()))
 			{
 				body.velocity += new Vector2(0, -9.81f) * body.gravityScale * dt;
 				body.transform.position += (Vector3)(body.velocity * dt);

@@ -95,8 +95,7 @@ public class Enemy : MonoBehaviour {
 			playerObject = GameObject.Find("PlayerBomber");
 		}
 
-        // Degrees to radians.
-        rads = 0.017453292f;
+        rads = Mathf.Deg2Rad;
         speedOrig = speed;
         // AI plane speed drifts between 90% and 150% of the speed set on spawn.
         speedMin = speed - (speed * 0.1f);

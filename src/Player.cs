@@ -44,7 +44,7 @@ public class Player : MonoBehaviour {
   healthBar = GameObject.Find ("HealthBar");
   healthBar.SendMessage("UpdateBar", 1);
   manager = GameObject.Find("Manager");
-  rads = 0.0174532924f;
+  rads = Mathf.Deg2Rad;
   speedOrig = speed;
   // Pitch changes speed only while speed is strictly between 0.9x and 2x its starting value.
   speedMin = speed * 0.9f;

@@ -187,6 +187,7 @@ namespace UnityEngine
 	{
 		public const float PI = MathF.PI;
 		public const float Rad2Deg = 180 / MathF.PI;
+		public const float Deg2Rad = MathF.PI / 180;
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Sin(float f) => MathF.Sin(f);
 		public static float Cos(float f) => MathF.Cos(f);

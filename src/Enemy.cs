@@ -153,15 +153,15 @@ public class Enemy : MonoBehaviour {
 						// Rotates Vector3.right by the plane's Z angle, giving its forward
 						// direction.
 						float ang = (transform.eulerAngles.z * (Mathf.PI / 180.0f));
-						float cs = Mathf.Sin(ang);
-						float sn = Mathf.Cos(ang);
-						Vector3 v2 = new Vector3((Vector3.right.x * sn) - (Vector3.right.y * cs), (Vector3.right.x * cs) + (Vector3.right.y * sn), 0);
+						float sin = Mathf.Sin(ang);
+						float cos = Mathf.Cos(ang);
+						Vector3 forward = new Vector3((Vector3.right.x * cos) - (Vector3.right.y * sin), (Vector3.right.x * sin) + (Vector3.right.y * cos), 0);
 
 						Vector3 start = transform.position;
 						Debug.DrawLine(start, start + Vector3.right, Color.red);
-						Debug.DrawLine(start, start + v2, Color.green);
+						Debug.DrawLine(start, start + forward, Color.green);
 
-						fireDir = v2;
+						fireDir = forward;
 
 					} else {
 						fireDir = fireTarget.transform.position - transform.position;

@@ -137,17 +137,17 @@ public class Player : MonoBehaviour {
     dirA = 270;
   }  
      
-  float gr = dirA - plaA;
+  float angDif = dirA - plaA;
   plaAS = 0;
   // Within 3 degrees the turn stops; otherwise the plane turns the shorter way. Heading 350 toward
   // 10 gives -340, so it turns up through 360.
-  if ( gr > -3f && gr < 3f ){
+  if ( angDif > -3f && angDif < 3f ){
    dirA = plaA;
   } else {
-   if ( gr < 0 && gr > -180 ) { plaAS = -turnSpeed; }
-   if ( gr > 0 && gr < 180 ) { plaAS = turnSpeed; }
-   if ( gr <= -180 ) { plaAS = turnSpeed; }
-   if ( gr >= 180 ) { plaAS = -turnSpeed; }
+   if ( angDif < 0 && angDif > -180 ) { plaAS = -turnSpeed; }
+   if ( angDif > 0 && angDif < 180 ) { plaAS = turnSpeed; }
+   if ( angDif <= -180 ) { plaAS = turnSpeed; }
+   if ( angDif >= 180 ) { plaAS = -turnSpeed; }
   }
   
   plaA = plaA + plaAS * dT;

@@ -428,23 +428,23 @@ public class Manager : MonoBehaviour {
 	public void MissileBtn () {
 		if (playerObject && missile > 0) {
 			// Targets only EnemyAir within 100 units; with none in range, no missile is spent.
-			float tempDist = 100;
-			int tempInt = 0;
+			float nearestDist = 100;
+			int nearestIndex = 0;
 			GameObject[] objects = GameObject.FindGameObjectsWithTag("EnemyAir");
 			if (objects.Length > 0){
 				for (var i = 0 ; i < objects.Length ; i ++){
 					float dist = Vector3.Distance(playerObject.transform.position, objects[i].transform.position);
-					if (dist < tempDist){
-						tempInt = i;
-						tempDist = dist;
+					if (dist < nearestDist){
+						nearestIndex = i;
+						nearestDist = dist;
 					}
 				}
 			
-				if (tempDist < 100){
+				if (nearestDist < 100){
 					missileFire.Play ();
 					GameObject instantWeapon = (GameObject)Instantiate( Resources.Load("WeaponMissileA"), playerObject.transform.position, playerObject.transform.rotation );
 					instantWeapon.SendMessage( "SetAngle", playerObject.transform.rotation.eulerAngles.z );
-					instantWeapon.SendMessage( "SetTarget", objects[tempInt] );
+					instantWeapon.SendMessage( "SetTarget", objects[nearestIndex] );
 					missile--;
 					missileText.text = missile.ToString ();
 				}

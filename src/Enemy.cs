@@ -439,22 +439,22 @@ public class Enemy : MonoBehaviour {
     /// Picks the power-up this enemy drops; better planes unlock extra drops.
     /// </summary>
     public void SetPlayerType(string value) {
-        int value2 = 0;
-        if (value == "PlaneA") { value2 = 1; }
-        if (value == "PlaneB") { value2 = 2; }
-        if (value == "PlaneC") { value2 = 3; }
-        if (value == "PlaneD") { value2 = 4; }
+        int planeTier = 0;
+        if (value == "PlaneA") { planeTier = 1; }
+        if (value == "PlaneB") { planeTier = 2; }
+        if (value == "PlaneC") { planeTier = 3; }
+        if (value == "PlaneD") { planeTier = 4; }
 
         int rand = Random.Range(0, 100);
         // Percent bands: C 10, B 10, R 20 from PlaneB up, M 20 from PlaneC up, H 10, L 2, N 5 with
         // PlaneD; the rest drop nothing.
         if (rand >= 0 && rand < 10) { powerupSpawn = "PowerupC"; }
         else if (rand >= 10 && rand < 20) { powerupSpawn = "PowerupB"; }
-        else if (rand >= 20 && rand < 40 && value2 > 1) { powerupSpawn = "PowerupR"; }
-        else if (rand >= 40 && rand < 60 && value2 > 2) { powerupSpawn = "PowerupM"; }
+        else if (rand >= 20 && rand < 40 && planeTier > 1) { powerupSpawn = "PowerupR"; }
+        else if (rand >= 40 && rand < 60 && planeTier > 2) { powerupSpawn = "PowerupM"; }
         else if (rand >= 60 && rand < 70) { powerupSpawn = "PowerupH"; }
         else if (rand >= 70 && rand < 72) { powerupSpawn = "PowerupL"; }
-        else if (rand >= 80 && rand < 85 && value2 > 3) { powerupSpawn = "PowerupN"; }
+        else if (rand >= 80 && rand < 85 && planeTier > 3) { powerupSpawn = "PowerupN"; }
         else {
             powerupSpawn = string.Empty;
         }

@@ -657,7 +657,7 @@ public class Manager : MonoBehaviour {
 			// Random.Range with int bounds excludes the upper bound, so this loads Cloud1 or
 			// Cloud2.
 			type = Random.Range(1,3);
-			GameObject instantEnemy = (GameObject)Instantiate( Resources.Load("Cloud"+type.ToString()), new Vector3 (Random.Range(-180,180), Random.Range(-90,120), -1), Quaternion.identity );
+			Instantiate( Resources.Load("Cloud"+type.ToString()), new Vector3 (Random.Range(-180,180), Random.Range(-90,120), -1), Quaternion.identity );
 		}
 
 	}

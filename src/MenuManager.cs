@@ -195,9 +195,9 @@ public class MenuManager : MonoBehaviour {
 			int j = Random.Range(1, 3);
 
 			// The integer range excludes the top, so this picks Cloud1 or Cloud2.
-			GameObject _enemy = (GameObject)Instantiate(Resources.Load("Cloud"+j.ToString()), new Vector3(Random.Range(-39,39), 
+			GameObject cloud = (GameObject)Instantiate(Resources.Load("Cloud"+j.ToString()), new Vector3(Random.Range(-39,39), 
 			                                                                                     Random.Range(-5,-18), 0), Quaternion.identity);
-			_enemy.SendMessage("SetLimit", 40);
+			cloud.SendMessage("SetLimit", 40);
 			
 		}
 	}

@@ -80,9 +80,7 @@ public class Ammo : MonoBehaviour {
                 float yd = transform.position.y - targetObject.transform.position.y;
                 // Atan2 of missile-minus-target points away from the target; adding 180 turns it
                 // toward it, in 0..360.
-                double angleABL =  System.Math.Atan2(yd, xd) * 180 / System.Math.PI;
-                float angleAB = (float)angleABL + 180;
-                dirA = (float)angleAB;
+                dirA = (float)(System.Math.Atan2(yd, xd) * 180 / System.Math.PI) + 180;
             }
                 
             // Movement

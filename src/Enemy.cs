@@ -198,7 +198,7 @@ public class Enemy : MonoBehaviour {
 		if (helicopter) {
 			
 			if (playerObject) {
-				dirR = (Vector2)(playerObject.transform.position - transform.position);
+				dirR = playerObject.transform.position - transform.position;
 				dirR.Normalize();
 			} else {
 				playerObject = GameObject.Find("PlayerBomber");
@@ -214,7 +214,7 @@ public class Enemy : MonoBehaviour {
                 dirS = new Vector3(1, 0, 0);
             }
 
-			transform.Translate((Vector3)(dirS * speed * Time.deltaTime));
+			transform.Translate(dirS * speed * Time.deltaTime);
 		}
 
 		if (missileLauncher) {
@@ -236,9 +236,7 @@ public class Enemy : MonoBehaviour {
                 float xd = transform.position.x - playerObject.transform.position.x;
                 float yd = transform.position.y - playerObject.transform.position.y;
                 // Same heading maths as the homing missile: bearing toward the player in 0..360.
-                double angleABL = System.Math.Atan2(yd, xd) * 180 / System.Math.PI;
-                float angleAB = (float)angleABL + 180;
-                dirA = (float)angleAB;
+                dirA = (float)(System.Math.Atan2(yd, xd) * 180 / System.Math.PI) + 180;
 
                 // Within 15 units the plane steers directly away, so it breaks off instead of
                 // ramming.

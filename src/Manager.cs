@@ -606,7 +606,7 @@ public class Manager : MonoBehaviour {
 						spawnName = "EnemyAiPlane";
 					}
 					if (spawnName == "EnemyHelicopter" || spawnName == "EnemyAiPlane") {
-						instantEnemy = (GameObject)Instantiate( Resources.Load(spawnName), new Vector3 ((float)Random.Range(-200,200), 200, 0), Quaternion.Euler( 0, 0, 0 )); 
+						instantEnemy = (GameObject)Instantiate( Resources.Load(spawnName), new Vector3 (Random.Range(-200,200), 200, 0), Quaternion.Euler( 0, 0, 0 )); 
 					} 
 					else if (spawnName == "EnemyFighter") {
 						instantEnemy = (GameObject)Instantiate( Resources.Load(spawnName), new Vector3 (-235, Random.Range(jetSpawn.transform.position.y,120f), 0), Quaternion.Euler( 0, rot, 0 )); 

@@ -152,7 +152,7 @@ public class Enemy : MonoBehaviour {
 					} else if (aiPlane) {
 						// Rotates Vector3.right by the plane's Z angle, giving its forward
 						// direction.
-						float ang = (transform.eulerAngles.z * (Mathf.PI / 180.0f));
+						float ang = transform.eulerAngles.z * Mathf.Deg2Rad;
 						float sin = Mathf.Sin(ang);
 						float cos = Mathf.Cos(ang);
 						Vector3 forward = new Vector3((Vector3.right.x * cos) - (Vector3.right.y * sin), (Vector3.right.x * sin) + (Vector3.right.y * cos), 0);
